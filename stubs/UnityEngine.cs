@@ -92,6 +92,11 @@ namespace UnityEngine
             }
         }
 
+        public static GameObject Find(string name)
+        {
+            return Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+        }
+
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
