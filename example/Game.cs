@@ -216,7 +216,7 @@ public class Game
         Transform t = Make(name, parent, x, 0).transform;
         if (next > 0)
         {
-            Make("Obstacle", t, 0.5f, 2, 1, 4, "Untagged", true).AddComponent<Obstacle>().nextSpawnPoint = Make("NextSpawnPoint", t, next, 0);
+            Make("Obstacle", t, 1.5f, 2, 1, 4, "Untagged", true).AddComponent<Obstacle>().nextSpawnPoint = Make("NextSpawnPoint", t, next, 0);
         }
         switch (kind)
         {
