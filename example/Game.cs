@@ -205,7 +205,7 @@ public class Game
         float x = 5;
         for (int kind = 0; kind < lengths.Length; kind++)
         {
-            Segment(kind, x, null, "Course " + kind, kind == 0 ? lengths.Sum() : 0);
+            Segment(kind, x, null, "Course " + kind, kind == 1 ? lengths.Skip(1).Sum() : 0);
             x += lengths[kind];
         }
     }

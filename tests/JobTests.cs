@@ -216,7 +216,7 @@ public class JobTests : IDisposable
     public void EnteringAnObstacleSpawnsTheNext()
     {
         Run("start");
-        Until(() => X > 7);
+        Until(() => X > 17);
         Transform spawned = Find("Obstacles").transform.GetChild(0);
         Assert.Matches("^Obstacle [12]\\(Clone\\)$", spawned.gameObject.name);
         Assert.Equal(new Vector3(130, 0, 0), spawned.position);
@@ -235,9 +235,9 @@ public class JobTests : IDisposable
         for (int i = 0; i < 25; i++)
         {
             game = new Game(prefs);
-            game.scoreText.GetComponent<Text>().text = (score - 1).ToString();
+            game.scoreText.GetComponent<Text>().text = (score - 2).ToString();
             Run("start");
-            Until(() => X > 7);
+            Until(() => X > 17);
             int n = int.Parse(Find("Obstacles").transform.GetChild(0).gameObject.name.Split(' ', '(')[1]);
             Assert.InRange(n, 0, to - 1);
             inPhaseRange |= n >= from;
@@ -263,6 +263,7 @@ public class JobTests : IDisposable
         Assert.Equal(scheme.color1, Find("GroundParticles").GetComponent<GroundParticles>().color1);
         Assert.Equal(scheme.color2, game.scoreText.GetComponent<Score>().color2);
         Assert.Equal(scheme.color1, Find("DeathExplosion1").GetComponent<ParticleSystem>().main.startColor.color);
+        Until(() => X > 17);
         Transform spawned = Find("Obstacles").transform.GetChild(0);
         Assert.Equal(scheme.plat1, spawned.GetChild(2).GetComponent<SpriteRenderer>().sprite);
     }
@@ -299,6 +300,8 @@ public class JobTests : IDisposable
         Assert.Contains("Ad ran: video", log.ToString());
         Assert.Equal(0, PlayerPrefs.GetInt("noOfSessions"));
         Assert.Same(music, Find("Music"));
+        UnityEngine.Object.Destroy(music);
+        Assert.Null(Find("Music"));
     }
 
     [Fact]
