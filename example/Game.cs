@@ -95,36 +95,36 @@ public class Game
 
     void Build()
     {
-        GameObject canvas = Make("Canvas", null, 0, 0);
-        startPage = Make("StartPage", canvas.transform, 0, 0);
-        gameOverPage = Make("GameOverPage", canvas.transform, 0, 0);
-        scorePage = Make("ScorePage", canvas.transform, 0, 0);
-        tutorialPage = Make("TutorialPage", canvas.transform, 0, 0);
-        scoreText = Label(Make("ScoreText", scorePage.transform, 0, 0), "0");
+        GameObject canvas = Make("Canvas", null);
+        startPage = Make("StartPage", canvas.transform);
+        gameOverPage = Make("GameOverPage", canvas.transform);
+        scorePage = Make("ScorePage", canvas.transform);
+        tutorialPage = Make("TutorialPage", canvas.transform);
+        scoreText = Label(Make("ScoreText", scorePage.transform), "0");
         scoreText.AddComponent<Score>();
-        bestText = Label(Make("BestText", startPage.transform, 0, 0), "");
-        GameObject logo = Make("Logo", startPage.transform, 0, 0);
+        bestText = Label(Make("BestText", startPage.transform), "");
+        GameObject logo = Make("Logo", startPage.transform);
         logo.AddComponent<Image>().sprite = Art("logo1");
         Logo l = logo.AddComponent<Logo>();
         l.s1 = Art("logo1");
         l.s2 = Art("logo2");
         l.timeGap = 0.5f;
-        GameObject music = Make("Music", null, 0, 0, 0, 0, "music");
+        GameObject music = Make("Music", null, tag: "music");
         music.AddComponent<AudioSource>();
         music.AddComponent<Music>();
-        GameObject musicButton = Make("MusicButton", canvas.transform, 0, 0);
+        GameObject musicButton = Make("MusicButton", canvas.transform);
         musicButton.AddComponent<Image>();
         BGMusic bgMusic = musicButton.AddComponent<BGMusic>();
         bgMusic.bgMusicOn = Art("musicOn");
         bgMusic.bgMusicOff = Art("musicOff");
-        GameObject banner = Label(Make("Banner", scorePage.transform, 0, 0), "");
+        GameObject banner = Label(Make("Banner", scorePage.transform), "");
         banner.AddComponent<Animator>();
         TextBanner textBanner = banner.AddComponent<TextBanner>();
         textBanner.currentScr = scoreText;
         textBanner.score = new[] { 3, 6, 10, 15, 20, 30 };
         TutorialMenu tutorial = tutorialPage.AddComponent<TutorialMenu>();
         tutorial.tutorialImages = new[] { Art("tutorial1"), Art("tutorial2"), Art("tutorial3") };
-        tutorial.tutorialHolder = Make("TutorialImage", tutorialPage.transform, 0, 0).AddComponent<Image>();
+        tutorial.tutorialHolder = Make("TutorialImage", tutorialPage.transform).AddComponent<Image>();
         tutorial.startPage = startPage;
         gameOverPage.SetActive(false);
         scorePage.SetActive(false);
@@ -141,7 +141,7 @@ public class Game
         colorChecker.platformName = "Platform2";
         colorChecker.score = scoreText.GetComponent<Text>();
         Particles("Trail", box.transform, 0, 0, false).AddComponent<TrailScript>();
-        GameObject boxTrail = Make("BoxTrail", null, 0, 0);
+        GameObject boxTrail = Make("BoxTrail", null);
         boxTrail.AddComponent<TrailRenderer>().enabled = false;
         boxTrail.AddComponent<BoxTrail>().player = box;
         GameObject groundParticles = Particles("GroundParticles", null, 0, 0, false);
@@ -151,7 +151,7 @@ public class Game
         ground.y = -0.5f;
         GameObject rig = Make("CameraRig", null, 6, 2.5f);
         rig.AddComponent<FollowPlayer>().box = box.transform;
-        GameObject mainCamera = Make("Camera", rig.transform, 0, 0, 0, 0, "MainCamera");
+        GameObject mainCamera = Make("Camera", rig.transform, tag: "MainCamera");
         mainCamera.transform.localPosition = new Vector3(0, 0, -10);
         mainCamera.AddComponent<CameraController>();
         Make("Leaves", null, 14, 6).AddComponent<LeavesController>();
@@ -162,17 +162,17 @@ public class Game
         deleteStuff.player = box.transform;
         deleteStuff.xOffset = 100;
 
-        GameObject managers = Make("Managers", null, 0, 0);
+        GameObject managers = Make("Managers", null);
         GameManager gameManager = managers.AddComponent<GameManager>();
-        gameManager.backgroundAnimator = Make("Background", null, 0, 0).AddComponent<Animator>();
-        gameManager.backgroundAnimatorGO = Make("BackgroundGameOver", null, 0, 0).AddComponent<Animator>();
+        gameManager.backgroundAnimator = Make("Background", null).AddComponent<Animator>();
+        gameManager.backgroundAnimatorGO = Make("BackgroundGameOver", null).AddComponent<Animator>();
         gameManager.startPage = startPage;
         gameManager.gameOverPage = gameOverPage;
         gameManager.scorePage = scorePage;
         gameManager.TutorialPage = tutorialPage;
         gameManager.scoreText = scoreText.GetComponent<Text>();
-        gameManager.blackGameOverScreen = Make("BlackScreen", gameOverPage.transform, 0, 0);
-        gameManager.advButton = Make("AdButton", gameOverPage.transform, 0, 0);
+        gameManager.blackGameOverScreen = Make("BlackScreen", gameOverPage.transform);
+        gameManager.advButton = Make("AdButton", gameOverPage.transform);
         managers.AddComponent<AdsManager>();
         managers.AddComponent<PlayGamesController>();
         managers.AddComponent<AudioSource>();
@@ -189,9 +189,9 @@ public class Game
         schemes.deathExplosionParticle2 = Particles("DeathExplosion2", box.transform, 0, 0, false);
         schemes.player = box;
 
-        GameObject prefabs = Make("Prefabs", null, 0, 0);
+        GameObject prefabs = Make("Prefabs", null);
         prefabs.SetActive(false);
-        ObstacleSpawner spawner = Make("Obstacles", null, 0, 0).AddComponent<ObstacleSpawner>();
+        ObstacleSpawner spawner = Make("Obstacles", null).AddComponent<ObstacleSpawner>();
         spawner.obstacles = Enumerable.Range(0, 20).Select(i => Segment(i % 8, 0, prefabs.transform, "Obstacle " + i, lengths[i % 8])).ToArray();
         spawner.currentScr = scoreText;
         spawner.phase1 = 5;
@@ -348,7 +348,7 @@ public class Game
     }
 
     /// <summary>An object at (x, y) under parent; with a width, a box collider of that size.</summary>
-    static GameObject Make(string name, Transform parent, float x, float y, float width = 0, float height = 0, string tag = "Untagged", bool trigger = false)
+    static GameObject Make(string name, Transform parent, float x = 0, float y = 0, float width = 0, float height = 0, string tag = "Untagged", bool trigger = false)
     {
         GameObject g = new GameObject(name) { tag = tag };
         g.transform.parent = parent;
