@@ -284,7 +284,8 @@ public class JobTests : IDisposable
         Vector3 shaken = CameraAt;
         Run("wait 0.2");
         Assert.Equal(shaken, CameraAt);
-        Assert.Equal(new Vector3(0, 0, -10), Run("wait 0.5") != null ? CameraAt : default);
+        Run("wait 0.5");
+        Assert.Equal(new Vector3(0, 0, -10), CameraAt);
         Assert.InRange(X, 86, 94);
     }
 
