@@ -161,10 +161,9 @@ namespace UnityEngine
                 {
                     Engine.Wake(gameObject);
                 }
-                else if (on)
+                else
                 {
-                    on = false;
-                    Engine.Send(this, "OnDisable");
+                    Engine.Disable(this);
                 }
             }
         }
@@ -273,7 +272,7 @@ namespace UnityEngine
         {
             RaycastHit2D hit = new RaycastHit2D();
             float nearest = float.MaxValue;
-            foreach (BoxCollider2D c in Engine.Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
+            foreach (BoxCollider2D c in Engine.Active<BoxCollider2D>().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
             {
                 Vector3 p = c.transform.position;
                 float t0 = 0, t1 = distance;
@@ -352,7 +351,7 @@ namespace UnityEngine
             Time.deltaTime = dt * Time.timeScale;
             Input.mouseDown = tapped;
             tapped = false;
-            foreach (MonoBehaviour b in Live())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
             {
                 if (!b.started && Alive(b))
                 {
@@ -361,7 +360,7 @@ namespace UnityEngine
                 }
             }
             Each("Update");
-            foreach (MonoBehaviour b in Live())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
             {
                 foreach (Coroutine c in b.coroutines.ToArray())
                 {
@@ -376,10 +375,10 @@ namespace UnityEngine
             Input.mouseDown = false;
         }
 
-        static List<MonoBehaviour> Live() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+        internal static List<T> Active<T>() where T : Behaviour => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(b => b.enabled).ToList();
         static void Each(string message)
         {
-            foreach (MonoBehaviour b in Live())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
             {
                 if (Alive(b))
                 {
@@ -389,7 +388,6 @@ namespace UnityEngine
         }
 
         static bool Alive(Behaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
-        internal static List<BoxCollider2D> Colliders() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<BoxCollider2D>().Where(c => c.enabled).ToList();
 
         internal static void Send(Component c, string message, params object[] args)
         {
@@ -430,15 +428,23 @@ namespace UnityEngine
 
         internal static void Sleep(GameObject g)
         {
-            foreach (Behaviour b in g.components.OfType<Behaviour>().Where(b => b.on).ToArray())
+            foreach (Behaviour b in g.components.OfType<Behaviour>().ToArray())
             {
-                b.on = false;
                 (b as MonoBehaviour)?.coroutines.Clear();
-                Send(b, "OnDisable");
+                Disable(b);
             }
             foreach (Transform t in g.transform.children.ToArray())
             {
                 Sleep(t.gameObject);
+            }
+        }
+
+        internal static void Disable(Behaviour b)
+        {
+            if (b.on)
+            {
+                b.on = false;
+                Send(b, "OnDisable");
             }
         }
 
@@ -458,10 +464,9 @@ namespace UnityEngine
             }
             else if (o is Component c && c)
             {
-                if (c is Behaviour b && b.on)
+                if (c is Behaviour b)
                 {
-                    b.on = false;
-                    Send(b, "OnDisable");
+                    Disable(b);
                 }
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
@@ -536,7 +541,7 @@ namespace UnityEngine
         static void Physics()
         {
             float dt = Time.deltaTime;
-            List<BoxCollider2D> colliders = Colliders(), solids = colliders.Where(c => !c.isTrigger).ToList();
+            List<BoxCollider2D> colliders = Active<BoxCollider2D>(), solids = colliders.Where(c => !c.isTrigger).ToList();
             foreach (BoxCollider2D c in solids)
             {
                 Rigidbody2D rb = c.GetComponent<Rigidbody2D>();
@@ -585,18 +590,14 @@ namespace UnityEngine
 
         static void Send2(BoxCollider2D a, BoxCollider2D b, string message, object toA, object toB)
         {
-            foreach (MonoBehaviour m in a.gameObject.components.OfType<MonoBehaviour>().ToArray())
+            foreach ((BoxCollider2D to, object arg) in new[] { (a, toA), (b, toB) })
             {
-                if (a && b)
+                foreach (MonoBehaviour m in to.gameObject.components.OfType<MonoBehaviour>().ToArray())
                 {
-                    Send(m, message, toA);
-                }
-            }
-            foreach (MonoBehaviour m in b.gameObject.components.OfType<MonoBehaviour>().ToArray())
-            {
-                if (a && b)
-                {
-                    Send(m, message, toB);
+                    if (a && b)
+                    {
+                        Send(m, message, arg);
+                    }
                 }
             }
         }
