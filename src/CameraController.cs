@@ -56,6 +56,8 @@ public class CameraController : MonoBehaviour
 
     void OnExitingWallCollider()
     {
+        if (wallShakeStarted)
+            StopCoroutine(wallCoroutine);
         wallShakeStarted = true;
             wallCoroutine = StartCoroutine(CamerShakeWall());
             wallShakeDuration = wallShakeDurationValue;

@@ -24,7 +24,7 @@ public class ColorSchemeManager : MonoBehaviour
     void Update()
     {
         
-        while (n == oldn)
+        while (n == oldn && scheme.Length > 1)
         {
             n = Random.Range(0, scheme.Length);
         }

@@ -8,8 +8,8 @@ public class LeavesController : MonoBehaviour
     void Start()
     {
         player = GameObject.FindGameObjectWithTag("MainCamera");
-        xDist = Mathf.Abs(player.transform.position.x - transform.position.x);
-        yDist = Mathf.Abs(player.transform.position.y - transform.position.y);
+        xDist = transform.position.x - player.transform.position.x;
+        yDist = transform.position.y - player.transform.position.y;
     }
 
     // Update is called once per frame

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -266,6 +267,10 @@ public class JobTests : IDisposable
         Until(() => X > 17);
         Transform spawned = Find("Obstacles").transform.GetChild(0);
         Assert.Equal(scheme.plat1, spawned.GetChild(2).GetComponent<SpriteRenderer>().sprite);
+        ColorSchemeManager one = new GameObject("OneScheme").AddComponent<ColorSchemeManager>();
+        one.scheme = new[] { scheme };
+        one.groundParticles = Find("GroundParticles");
+        Assert.True(Task.Run(() => Run("wait 0.1")).Wait(5000));
     }
 
     [Fact]
@@ -377,6 +382,11 @@ public class JobTests : IDisposable
         Assert.NotEqual(new Vector3(0, 0, -10), CameraAt);
         Run("wait 0.1");
         Assert.False(Find("BreakingWall").GetComponent<BoxCollider2D>().enabled);
+        Transform wall = Find("BreakingWall").transform;
+        UnityEngine.Object.Instantiate(wall.gameObject, wall.position + new Vector3(3, 0, 0), Quaternion.identity, wall.parent).GetComponent<BoxCollider2D>().enabled = true;
+        Until(() => X > wall.position.x + 4);
+        Run("wait 1");
+        Assert.Equal(new Vector3(0, 0, -10), CameraAt);
     }
 
     [Fact]
