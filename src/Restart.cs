@@ -12,10 +12,8 @@ public class Restart : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float assigned_Y = GameObject.FindGameObjectWithTag("Player").transform.position.x;
-        transform.position = new Vector3(assigned_Y, transform.position.y, transform.position.z);
-        RaycastHit2D hit;
-        hit = Physics2D.Raycast((Vector2)transform.position, Vector3.up, 50f, ~myLayerMask);
+        transform.position = new Vector3(GameObject.FindGameObjectWithTag("Player").transform.position.x, transform.position.y, transform.position.z);
+        RaycastHit2D hit = Physics2D.Raycast(transform.position, Vector3.up, 50f, ~myLayerMask);
         if (hit)
         {
             if (hit.transform.tag == "Platform1" || hit.transform.tag == "Platform2")
