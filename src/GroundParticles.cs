@@ -41,9 +41,9 @@ public class GroundParticles : MonoBehaviour
             }
         }
     }
-    public void ChangeParticleColor(GameObject x)
+    public void ChangeParticleColor(GameObject particleObject)
     {
-        var main = x.GetComponent<ParticleSystem>().main;
+        var main = particleObject.GetComponent<ParticleSystem>().main;
         if(ColorChecker.currentPlatform == "Platform1")
         {
             main.startColor = color1;

@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class LeavesController : MonoBehaviour
 {
-    private GameObject player;
+    private GameObject mainCamera;
     private float xDist;
     private float yDist;
     void Start()
     {
-        player = GameObject.FindGameObjectWithTag("MainCamera");
-        xDist = transform.position.x - player.transform.position.x;
-        yDist = transform.position.y - player.transform.position.y;
+        mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+        xDist = transform.position.x - mainCamera.transform.position.x;
+        yDist = transform.position.y - mainCamera.transform.position.y;
     }
 
     // Update is called once per frame
     void Update()
     {
-            transform.position = new Vector2(player.transform.position.x + xDist , player.transform.position.y + yDist);
+            transform.position = new Vector2(mainCamera.transform.position.x + xDist , mainCamera.transform.position.y + yDist);
     }
 }
