@@ -10,7 +10,7 @@ public class CameraController : MonoBehaviour
     public float n = 20f;
     public float wallShakeDurationValue = 0.4f;
     Vector3 randomPoint, randomPointWall;
-    float shakeDuration = 0, temp = 0, wallShakeDuration;
+    float shakeDuration = 0, wallShakeDuration;
     bool wallShakeStarted, shakeStarted, firstShake;
     Coroutine shakeCoroutine, wallCoroutine;
     private void Start()
@@ -44,7 +44,7 @@ public class CameraController : MonoBehaviour
         {
             firstShake = true;
             shakeStarted = true;
-            shakeCoroutine = StartCoroutine(CamerShake());
+            shakeCoroutine = StartCoroutine(CameraShake());
             shakeDuration = shakeDurationValue;
         }
     }
@@ -59,7 +59,7 @@ public class CameraController : MonoBehaviour
         if (wallShakeStarted)
             StopCoroutine(wallCoroutine);
         wallShakeStarted = true;
-            wallCoroutine = StartCoroutine(CamerShakeWall());
+            wallCoroutine = StartCoroutine(CameraShakeWall());
             wallShakeDuration = wallShakeDurationValue;
     }
 
@@ -102,7 +102,7 @@ public class CameraController : MonoBehaviour
         }
     }
 
-    IEnumerator CamerShake()
+    IEnumerator CameraShake()
     {
         while (true)
         {
@@ -113,7 +113,7 @@ public class CameraController : MonoBehaviour
         
     }
 
-    IEnumerator CamerShakeWall()
+    IEnumerator CameraShakeWall()
     {
         while (true)
         {
