@@ -49,10 +49,10 @@ public class PlayerController : MonoBehaviour
         {
             return;
         }
-        rb.velocity.x = speed;
+        rb.velocity = new Vector2(speed, rb.velocity.y);
         if (Input.GetMouseButtonDown(0) && nextState == BoxState.Moving)
         {
-            rb.velocity.y = vaultSpeed;
+            rb.velocity = new Vector2(rb.velocity.x, vaultSpeed);
             nextState = BoxState.Vaulting;
         }
     }
